@@ -38,6 +38,7 @@ public class SoldadoEspanol : MonoBehaviour
 
     void Update()
     {
+        if (vidaActual <= 0) return;
         // Distance uses the inspector-assigned jugador, while damage goes to the tag-found player;
         // both should be the same object.
         float distanciaJugador = Vector3.Distance(jugador.position, transform.position);
@@ -136,7 +137,7 @@ public class SoldadoEspanol : MonoBehaviour
 
         // The charge reaches 2 units further than a normal attack, so 4 units with the default
         // rangoAtaque.
-        if (Vector3.Distance(jugador.position, transform.position) <= rangoAtaque + 2)
+        if (vidaActual > 0 && Vector3.Distance(jugador.position, transform.position) <= rangoAtaque + 2)
         {
             AtaqueEspada();
         }

@@ -91,14 +91,12 @@ public class GameObject : Object
             rutinas.Add((dueño, rutina, Time.time + ((rutina.Current as WaitForSeconds)?.segundos ?? 0f)));
     }
 
-    // Not in Unity: empties the scene and its routines.
     public static void NewScene()
     {
         escena.Clear();
         rutinas.Clear();
     }
 
-    // Not in Unity: one frame of the engine's loop.
     public static void Frame(float deltaTime)
     {
         Time.deltaTime = deltaTime;

@@ -1,14 +1,13 @@
 using UnityEngine;
 using Xunit;
 
-// One class, since the stand-in's scene is static; each test builds the start's scene anew.
+// One class: the stand-in's scene is static.
 public class JuegoTests
 {
     PlayerCombat jugador => Escena.jugador;
     SoldadoEspanol soldado => Escena.soldado;
     Animator anim => Escena.soldado.GetComponent<Animator>();
 
-    // Frames of 0.25 s, the player on the spikes or not.
     static void Jugar(float segundos, bool enPinchos = false)
     {
         for (float t = 0f; t < segundos; t += 0.25f)
@@ -60,7 +59,7 @@ public class JuegoTests
     [Fact]
     public void RecibeDañoYMuereDosSegundosDespues()
     {
-        Escena.Crear(20f);
+        Escena.Crear(2.5f);
         Jugar(0.25f);
         soldado.TakeDamage(50);
         Assert.Equal(150, soldado.vidaActual);
@@ -69,6 +68,7 @@ public class JuegoTests
         soldado.TakeDamage(150);
         Assert.True(anim.GetBool("morir"));
         Jugar(1.75f);
+        Assert.Equal(100, jugador.vidaActual);
         Assert.NotNull(GameObject.Find("Soldado"));
         Jugar(0.25f);
         Assert.Null(GameObject.Find("Soldado"));
@@ -90,6 +90,10 @@ public class JuegoTests
 
         soldado.jugador.position = new Vector3(-3f, 0f, 0f);
         Jugar(soldado.tiempoCarga + 1f);
+        Assert.Equal(95, jugador.vidaActual);
+        soldado.TakeDamage(60);
+        soldado.jugador.position = default;
+        Jugar(1.5f);
         Assert.Equal(95, jugador.vidaActual);
     }
 
