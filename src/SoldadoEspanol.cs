@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Chases, attacks and charges at the player; takes damage unless blocking, and is destroyed two
