@@ -19,7 +19,7 @@ public class SoldadoEspanol : MonoBehaviour
     private Transform player;
     public AudioSource audioSource;
 
-    private float tiempoUltimoAtaque;
+    private float tiempoSiguienteAtaque;
     private bool estaBloqueando = false;
     private bool estaCargando = false;
     private bool estaAtacando = false; // Control de ataque continuo
@@ -53,7 +53,7 @@ public class SoldadoEspanol : MonoBehaviour
         }
 
         // Ataque si el jugador está en rango y el tiempo de ataque ha pasado
-        if (distanciaJugador <= rangoAtaque && Time.time >= tiempoUltimoAtaque && !estaAtacando && !estaCargando)
+        if (distanciaJugador <= rangoAtaque && Time.time >= tiempoSiguienteAtaque && !estaAtacando && !estaCargando)
         {
             AtaqueEspada();
         }
@@ -99,7 +99,7 @@ public class SoldadoEspanol : MonoBehaviour
         anim.SetTrigger("atacar");
         // The cooldown deadline and the wait below use the same interval, so attacks are spaced by
         // tiempoEntreAtaques.
-        tiempoUltimoAtaque = Time.time + tiempoEntreAtaques;
+        tiempoSiguienteAtaque = Time.time + tiempoEntreAtaques;
 
         // Raycast al frente del soldado
         RaycastHit2D hit = Physics2D.Raycast(transform.position, transform.right, rangoAtaque);
