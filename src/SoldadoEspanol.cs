@@ -107,10 +107,10 @@ public class SoldadoEspanol : MonoBehaviour
         // facing.
         if (player != null)
         {
-            PlayerCombat jugador = player.GetComponent<PlayerCombat>();
-            if (jugador != null)
+            PlayerCombat combateJugador = player.GetComponent<PlayerCombat>();
+            if (combateJugador != null)
             {
-                jugador.TomarDaño(5, transform.position); // Daño al jugador
+                combateJugador.TomarDaño(5, transform.position); // Daño al jugador
             }
         }
 
